@@ -60,7 +60,7 @@ namespace QUABETRA.Controllers
             {
                 var secret = ConfigurationManager.AppSettings["recaptchaSecret"];
                 var resp = Request.Form["g-recaptcha-response"];
-                HttpResponseMessage request = await client.PostAsync($"https://www.google.com/recaptcha/api/siteverify?secret={secret}&response={resp}&remoteip={Request.UserHostAddress}", null);
+                HttpResponseMessage request = await client.PostAsync($"{ConfigurationManager.AppSettings["recaptchaVerifyUrl"]}?secret={secret}&response={resp}&remoteip={Request.UserHostAddress}", null);
                 if (request.IsSuccessStatusCode)
                 {
                     string content = await request.Content.ReadAsStringAsync();
