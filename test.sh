@@ -25,8 +25,9 @@ pages()
 
 gallery() # $1: the page; $2: its image folder; $3: its thumbnail folder
 {
+    local page=$(curl -s $site/Products/$1) file
     for file in $(ls src/QUABETRA/content/images/$2); do
-        has /Products/$1 "href=\"/content/images/$2/$file\"><img src=\"/content/images/$3/$file\"" || return 1
+        grep -q "href=\"/content/images/$2/$file\"><img src=\"/content/images/$3/$file\"" <<< "$page" || return 1
     done
     curl -sf -o /dev/null $site/content/images/$3/$file
 }
