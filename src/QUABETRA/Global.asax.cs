@@ -24,6 +24,7 @@ namespace QUABETRA
 
             public override void Send(SendOrPostCallback callback, object state)
             {
+                SetSynchronizationContext(this);
                 HttpContext.Current = Request;
                 callback(state);
             }
