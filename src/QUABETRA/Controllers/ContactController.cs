@@ -45,7 +45,7 @@ namespace QUABETRA.Controllers
                 mail.CopiedReceiver = model.Email;
                 mail.MessageContentBody = EmailBody;
 
-                UILogic.SendNotifcationEmailForm(mail);
+                UILogic.SendNotificationEmailForm(mail);
 
                 TempData["Success"] = "Thank you, your comment has been sent";
                 return RedirectToAction("Index");

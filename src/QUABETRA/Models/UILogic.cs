@@ -4,7 +4,7 @@ namespace QUABETRA.Models
 {
     public static class UILogic
     {
-        public static void SendNotifcationEmailForm(MessageContent content)
+        public static void SendNotificationEmailForm(MessageContent content)
         {
             var message = new MailMessage { Subject = content.Subject, Body = content.MessageContentBody, IsBodyHtml = true };
             message.To.Add(content.ReceiverAddress);
