@@ -60,10 +60,10 @@ namespace QUABETRA.Controllers
             {
                 var secret = ConfigurationManager.AppSettings["recaptchaSecret"];
                 var resp = Request.Form["g-recaptcha-response"];
-                HttpResponseMessage request = await client.PostAsync($"{ConfigurationManager.AppSettings["recaptchaVerifyUrl"]}?secret={secret}&response={resp}&remoteip={Request.UserHostAddress}", null);
-                if (request.IsSuccessStatusCode)
+                HttpResponseMessage response = await client.PostAsync($"{ConfigurationManager.AppSettings["recaptchaVerifyUrl"]}?secret={secret}&response={resp}&remoteip={Request.UserHostAddress}", null);
+                if (response.IsSuccessStatusCode)
                 {
-                    string content = await request.Content.ReadAsStringAsync();
+                    string content = await response.Content.ReadAsStringAsync();
                     RecaptchaResponse output = JsonConvert.DeserializeObject<RecaptchaResponse>(content);
                     return output.Success;
                 }
