@@ -17,8 +17,8 @@ namespace QUABETRA.Controllers
         //Products/Clothing
         public ActionResult Clothing()
         {
-            var thumbs= Directory.EnumerateFiles(Server.MapPath("~/content/images/Clothing"));
-            var img = thumbs.Select(f => new Image{
+            var files= Directory.EnumerateFiles(Server.MapPath("~/content/images/Clothing"));
+            var img = files.Select(f => new Image{
                 
                    MainImage= VirtualPath(f).Replace("\\","/"),
                    ThumbNail= VirtualPath(f).Replace("\\", "/").Replace("Clothing","ClothingT") }).ToList();
@@ -41,8 +41,8 @@ namespace QUABETRA.Controllers
         //Products/Gifting
         public ActionResult Gifting()
         {
-            var thumbs = Directory.EnumerateFiles(Server.MapPath("~/content/images/Branding"));
-            var img = thumbs.Select(f => new Image()
+            var files = Directory.EnumerateFiles(Server.MapPath("~/content/images/Branding"));
+            var img = files.Select(f => new Image()
             {
                 MainImage=VirtualPath(f).Replace("\\", "/"),
                 ThumbNail= VirtualPath(f).Replace("\\", "/").Replace("Branding", "BrandT")
