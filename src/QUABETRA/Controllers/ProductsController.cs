@@ -54,9 +54,7 @@ namespace QUABETRA.Controllers
         public string VirtualPath(string path)
         {
             int index = path.IndexOf("content", StringComparison.InvariantCultureIgnoreCase);
-            string returnVirtualPath = $"/{path.Substring(index)}";
-
-            return returnVirtualPath;
+            return $"/{path.Substring(index)}";
         }
        
 
