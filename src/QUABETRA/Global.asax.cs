@@ -15,17 +15,17 @@ namespace QUABETRA
         // Mono has no ASP.NET synchronization context: this one keeps the request's HttpContext across awaits.
         protected void Application_BeginRequest()
         {
-            SynchronizationContext.SetSynchronizationContext(new RequestContext { Request = Context });
+            SynchronizationContext.SetSynchronizationContext(new RequestContext { Context = Context });
         }
 
         private class RequestContext : SynchronizationContext
         {
-            public HttpContext Request;
+            public HttpContext Context;
 
             public override void Send(SendOrPostCallback callback, object state)
             {
                 SetSynchronizationContext(this);
-                HttpContext.Current = Request;
+                HttpContext.Current = Context;
                 callback(state);
             }
 
